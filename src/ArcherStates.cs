@@ -1,0 +1,8 @@
+//ArcherStates
+public enum ArcherStates {
+	WaitToPull,
+	Pull,
+	HoldPull,
+	Release,
+	PutArrow
+}

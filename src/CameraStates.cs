@@ -1,0 +1,6 @@
+//CameraStates
+public enum CameraStates {
+	Idle,
+	ChaseArrow,
+	ShowHitPoint
+}

@@ -1,0 +1,8 @@
+//GameStates
+public enum GameStates {
+	Gameplay,
+	Shoot,
+	Idle,
+	WaitBeforeEnd,
+	End
+}

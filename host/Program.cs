@@ -1,0 +1,10 @@
+using System;
+
+// Plays the Unity player's part: loads "Menu", then runs frames on the commands read from
+// standard input, one a line. See README.md.
+Commands.StartGame();
+Commands commands = new Commands(Console.Out);
+Console.WriteLine("The game is on its main menu. Commands: click NAME, aim NAME, pointer X Y, hold SECONDS, wait SECONDS, show, quit.");
+string line;
+while (!commands.Done && (line = Console.ReadLine()) != null)
+    commands.Run(line);

@@ -88,9 +88,7 @@ public class InventoryMenu : Menu
 				}
 				if(coin)
 				{
-					// The coin reward is added straight to CoinNum. The gem reward goes through
-					// StoreInventory instead.
-					StorageData.MainStorageData.CoinNum = StorageData.MainStorageData.CoinNum+20;
+					StoreInventory.GiveItem("currency_coin", 20);
 					StorageData.MainStorageData.SaveGameData();
 					coin = false;
 				StorageData.MainStorageData.VideoCountSeen = StorageData.MainStorageData.VideoCountSeen +1;
@@ -256,6 +254,10 @@ public class InventoryMenu : Menu
                 else
                     if (bow.IsVideo)
                 {
+                    // The flag is set whether or not an ad is shown, before the unlock step reads
+                    // it. The reward callback reads it later to tell a bow unlock apart from an
+                    // arrow unlock.
+                    bowwatchvideoclicked = true;
                     // On any platform other than Android, no ad is shown and the unlock step runs
                     // at once.
                     if(Application.platform== RuntimePlatform.Android)
@@ -280,9 +282,6 @@ public class InventoryMenu : Menu
             	TaplighAdCompletelyShowed();
             	
                     }
-                    // The flag is set whether or not an ad is shown. The reward callback reads it
-                    // later to tell a bow unlock apart from an arrow unlock.
-                    bowwatchvideoclicked = true;
                 }
                 else
                 if (bow.PriceInGem > 0)
@@ -420,7 +419,7 @@ public class InventoryMenu : Menu
                     }
                     else
                     {
-            	StorageData.MainStorageData.CoinNum = StorageData.MainStorageData.CoinNum+20;
+            	StoreInventory.GiveItem("currency_coin", 20);
 					StorageData.MainStorageData.SaveGameData();
 					coin = false;
 				StorageData.MainStorageData.VideoCountSeen = StorageData.MainStorageData.VideoCountSeen +1;

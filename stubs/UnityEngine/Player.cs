@@ -28,7 +28,7 @@ namespace UnityEngine
 
         /// <summary>Where the player writes what the game opens (OpenURL).</summary>
         public static TextWriter Output = Console.Out;
-        public static bool Quitting { get; internal set; }
+        public static bool Quitting { get; set; }
         public static string Scene { get; private set; }
         /// <summary>Names of the clips played, in order; the host empties it.</summary>
         public static readonly List<string> Sounds = new List<string>();

@@ -175,7 +175,9 @@ public static class Scenes
         Btn(t, "BtnStart", 0.5f, 0.3f, 0.25f, 0.09f, "Start");
         Btn(t, "BtnInventory", 0.5f, 0.42f, 0.25f, 0.09f, "Inventory");
         Btn(t, "BtnProduct", 0.5f, 0.54f, 0.25f, 0.09f, "Products");
-        Btn(t, "BtnAdplay", 0.5f, 0.66f, 0.25f, 0.09f, "ﻥﺎﮕﯾﺍﺭ ﻪﮑﺳ 20 ﺖﻓﺎﯾﺭﺩ");
+        ButtonSpin spin = Btn(t, "BtnAdplay", 0.5f, 0.66f, 0.25f, 0.09f, "ﻥﺎﮕﯾﺍﺭ ﻪﮑﺳ 20 ﺖﻓﺎﯾﺭﺩ").gameObject.AddComponent<ButtonSpin>();
+        spin.Speed = 3f;
+        spin.Radius = 0.004f;
         Btn(t, "BtnFullVersion", 0.2f, 0.86f, 0.18f, 0.08f, "Full version");
         Label(t, "FullVersionText", 0.2f, 0.77f, 0.18f, 0.05f, "No ads");
         Btn(t, "BtnComment", 0.4f, 0.86f, 0.18f, 0.08f, "Comment");

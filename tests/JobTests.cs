@@ -191,13 +191,13 @@ public class JobTests : GameTest
     {
         PlayLevel(9);
         Shoot("Target1");
-        Run("wait 1");
+        Run("wait 3.5");
         Shoot("Target1");
         Run("wait 3.2", "click BtnRestart");
         Assert.Equal(9, Game.LevelNum);
         Assert.Equal(0, Game.CurrentScore);
         Shoot("Target1");
-        Run("wait 1");
+        Run("wait 3.5");
         Shoot("Target1");
         Run("wait 3.2", "click BtnNext");
         Assert.Equal("Menu", Player.Scene);

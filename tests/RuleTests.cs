@@ -79,7 +79,7 @@ public class RuleTests : GameTest
         Shoot("Target1");
         Run("wait 38");
         Assert.Equal(ResultStates.Unkonwn, Game.GameResult);
-        Run("wait 5");
+        Run("wait 6");
         Assert.Equal(0f, Game.RemainingTime);
         Assert.Equal(ResultStates.LoseArrow, Game.GameResult);
         Assert.Equal(5, Game.ArrowCount);

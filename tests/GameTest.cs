@@ -15,10 +15,11 @@ public abstract class GameTest : IDisposable
 {
     protected readonly StringWriter Output = new StringWriter();
     protected readonly Commands Host;
+    readonly string data = Path.Combine(Path.GetTempPath(), "archery-tests", Guid.NewGuid().ToString());
 
     protected GameTest()
     {
-        UseData(Path.Combine(Path.GetTempPath(), "archery-tests", Guid.NewGuid().ToString()));
+        UseData(data);
         Player.Quitting = false;
         Player.Sounds.Clear();
         Player.Errors.Clear();
@@ -27,7 +28,13 @@ public abstract class GameTest : IDisposable
         Commands.StartGame();
     }
 
-    public void Dispose() => Assert.Empty(Player.Errors);
+    public void Dispose()
+    {
+        foreach (string folder in new[] { Player.DataFolder, data })
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+        Assert.Empty(Player.Errors);
+    }
 
     protected static void UseData(string folder) => Environment.SetEnvironmentVariable("UNITY_PLAYER_DATA", folder);
 

@@ -63,8 +63,11 @@ namespace UnityEngine
     /// <summary>Writes to the player log, a file, as Unity's player does.</summary>
     public static class Debug
     {
-        public static void Log(object message) =>
+        public static void Log(object message)
+        {
+            Directory.CreateDirectory(Player.DataFolder);
             File.AppendAllText(Path.Combine(Player.DataFolder, "Player.log"), message + Environment.NewLine);
+        }
     }
 
     /// <summary>Keeps its keys in a file in Player.DataFolder, so a restart keeps them.</summary>
@@ -95,6 +98,7 @@ namespace UnityEngine
         public static void Save()
         {
             Dictionary<string, string> current = Values;
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllLines(file, current.Select(p => p.Key + "=" + p.Value));
         }
     }

@@ -45,7 +45,6 @@ namespace UnityEngine
                 string dir = Environment.GetEnvironmentVariable("UNITY_PLAYER_DATA");
                 if (string.IsNullOrEmpty(dir))
                     dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ArcheryPlayer");
-                Directory.CreateDirectory(dir);
                 return dir;
             }
         }

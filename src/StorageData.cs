@@ -119,7 +119,7 @@ public class StorageData : MonoBehaviour {
 	
 	/// <summary>
 	/// Records the current level as passed with its best star count, opens the next level, and
-	/// opens each season with neither price whose StarsToUnlock the new total reaches.
+	/// opens each season with neither price whose StarsToUnlock the new total reaches, with its first level.
 	/// </summary>
 	public void PassLevel(int stars)
 	{
@@ -134,7 +134,7 @@ public class StorageData : MonoBehaviour {
 		LevelPackInfo[] packs = GlobalContent.MainGlobalContent.LevelPackInfos;
 		for(int i=0; i<packs.Length; i++)
 			if(packs[i].PriceInGem==0 && packs[i].PriceInCoin==0 && TotalStarCount>=packs[i].StarsToUnlock)
-				SeasonsEnable[i] = true;
+				SeasonsEnable[i] = LevelsEnable[i*10] = true;
 		
 		SaveLevelDate();
 		SaveGameData();

@@ -22,6 +22,8 @@ public class RuleTests : GameTest
         Saved.PassLevel(1);
         // Six stars open the season that needs six, not the one that needs fifteen nor those with a price.
         Assert.Equal(new[] { true, true, false, false, false }, Saved.SeasonsEnable);
+        // With its first level, and only that one.
+        Assert.True(Saved.LevelsEnable[10] && !Saved.LevelsEnable[11]);
         // The very last level has no next one.
         Saved.SeasonNum = 4;
         Saved.LevelNum = 9;
@@ -30,7 +32,7 @@ public class RuleTests : GameTest
         Commands.StartGame();
         Assert.Equal(7, Saved.TotalStarCount);
         Assert.Equal(2, Saved.LevelsStars[3]);
-        Assert.True(Saved.SeasonsEnable[1] && Saved.LevelsEnable[6] && Saved.LevelsPassed[49]);
+        Assert.True(Saved.SeasonsEnable[1] && Saved.LevelsEnable[6] && Saved.LevelsEnable[10] && Saved.LevelsPassed[49]);
         Assert.False(Saved.LevelsEnable[7]);
     }
 

@@ -50,20 +50,22 @@ public class CameraControl: MonoBehaviour {
 		if(Archer.MainArcher.ArcherState==ArcherStates.Pull || Archer.MainArcher.ArcherState==ArcherStates.HoldPull)
 		{
 			// Accuracy narrows the aiming zoom. For example, 0.4 gives 50 − 8 = 42°. It eases 1%
-			// per frame while drawing and 10% per frame back to 50 otherwise.
+			// per frame while drawing and 10% per frame back to 50 otherwise, except while
+			// chasing an arrow, which has a zoom of its own.
 			float targetFOV = 50f-Archer.MainArcher.CurrentBow.Accuracy*20f;
 							
 			this.GetComponent<Camera>().fieldOfView+=0.01f*(targetFOV-this.GetComponent<Camera>().fieldOfView);
 		}
-		else
+		else if(CamState!=CameraStates.ChaseArrow)
 			this.GetComponent<Camera>().fieldOfView+=0.1f*(50f-this.GetComponent<Camera>().fieldOfView);
 		
 		if(SlideEnable)		
 		{
 			// Covers 5% of the remaining gap per frame, so the slide slows as it nears the end and
-			// depends on frame rate.
+			// depends on frame rate. That never reaches 1, so it ends at the end pose once 99.9% is
+			// covered.
 			SlideTime+=0.05f*(1f-SlideTime);
-			if(SlideTime>=1f)
+			if(SlideTime>=0.999f)
 			{
 				SlideTime=1f;
 				SlideEnable = false;

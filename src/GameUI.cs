@@ -22,6 +22,8 @@ public class GameUI : Menu
 
     public static bool available = false;
     public static TapsellAd ad;
+    public static bool interstitialAvailable = false;
+    public static TapsellAd interstitialAd;
 
     // Use this for initialization
     void Start()
@@ -76,9 +78,17 @@ public class GameUI : Menu
         Action<TapsellAd> adAvailableAction = delegate(TapsellAd result)
         {
             Debug.Log("Action: onAdAvailable");
-            // Both zones share one ad slot, so the last ad to arrive is the one shown.
-            available = true;
-            ad = result;
+            // The interstitial has a slot of its own, so it never takes the rewarded video's place.
+            if (requestedZone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
+            {
+                interstitialAvailable = true;
+                interstitialAd = result;
+            }
+            else
+            {
+                available = true;
+                ad = result;
+            }
         };
         Action<string> noAdAvailableAction = delegate(string zoneId)
         {
@@ -95,9 +105,17 @@ public class GameUI : Menu
         Action<TapsellAd> expiringAction = delegate(TapsellAd result)
         {
             Debug.Log("Expiring");
-            // An expiring ad clears the slot and requests a fresh one.
-            available = false;
-            ad = null;
+            // An expiring ad clears its slot and requests a fresh one.
+            if (requestedZone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
+            {
+                interstitialAvailable = false;
+                interstitialAd = null;
+            }
+            else
+            {
+                available = false;
+                ad = null;
+            }
             requestAd(result.zoneId, false);
         };
 
@@ -138,9 +156,13 @@ public class GameUI : Menu
                     showOptions.immersiveMode = false;
                     showOptions.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
                     showOptions.showDialog = true;
-                    // showAd uses whatever ad is already cached; the request just before refills
-                    // the slot for later.
-                    Tapsell.showAd(ad, showOptions);
+                    // Only an ad that has arrived and not been shown yet is shown; the request just
+                    // before refills the slot for later.
+                    if (available)
+                    {
+                        available = false;
+                        Tapsell.showAd(ad, showOptions);
+                    }
                 }
             }
             else
@@ -164,7 +186,11 @@ public class GameUI : Menu
                 showOptions.immersiveMode = false;
                 showOptions.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
                 showOptions.showDialog = true;
-                Tapsell.showAd(ad, showOptions);
+                if (interstitialAvailable)
+                {
+                    interstitialAvailable = false;
+                    Tapsell.showAd(interstitialAd, showOptions);
+                }
             }
 
             SoundGallery.PlaySound("Click3");
@@ -183,7 +209,11 @@ public class GameUI : Menu
                 showOptions.immersiveMode = false;
                 showOptions.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
                 showOptions.showDialog = true;
-                Tapsell.showAd(ad, showOptions);
+                if (interstitialAvailable)
+                {
+                    interstitialAvailable = false;
+                    Tapsell.showAd(interstitialAd, showOptions);
+                }
             }
 
             SoundGallery.PlaySound("Click3");

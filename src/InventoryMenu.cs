@@ -6,6 +6,7 @@ using TapsellSDK;
 public class InventoryMenu : Menu
 {
 	public static TapsellNativeBannerAd nativeAd;
+	bool nativeAdShown;
 	public static bool available;
 	public static TapsellAd ad;
 	
@@ -264,16 +265,19 @@ public class InventoryMenu : Menu
                     {
                     if(MainMenu.MainMainMenu.CheckInternet())
                     {
-                    	// showAd uses whatever ad the last successful request stored. This new
-                    	// request only refills ad through its callback later, so ad may be null or
-                    	// left over from an earlier request at this point.
+                    	// showAd takes the ad the last successful request stored, if it is there and
+                    	// not shown yet. This new request only refills ad through its callback later.
                     	requestAd("REWARDED_VIDEO_ZONE_ID", true);
 			TapsellShowOptions showOptions = new TapsellShowOptions();
 				showOptions.backDisabled = false;
 				showOptions.immersiveMode = false;
 				showOptions.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
 				showOptions.showDialog = true;
-				Tapsell.showAd(ad, showOptions);
+				if(available)
+				{
+					available = false;
+					Tapsell.showAd(ad, showOptions);
+				}
 				
                     }
                     }
@@ -386,7 +390,11 @@ public class InventoryMenu : Menu
 				showOptions.immersiveMode = false;
 				showOptions.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
 				showOptions.showDialog = true;
-				Tapsell.showAd(ad, showOptions);
+				if(available)
+				{
+					available = false;
+					Tapsell.showAd(ad, showOptions);
+				}
                     }
                     }
                     else
@@ -401,9 +409,8 @@ public class InventoryMenu : Menu
         if (ButtonsList["BtnCoin1"].Clicked)
         {
         	SoundGallery.PlaySound("ChangeItem1");
-        	this.coin = true;
         	 // On any platform other than Android, the coin reward and the daily count are applied
-        	 // at once without an ad.
+        	 // at once without an ad. On Android the flag is set only when an ad is shown.
         	 if(Application.platform== RuntimePlatform.Android)
                     {
                     if(MainMenu.MainMainMenu.CheckInternet())
@@ -414,7 +421,12 @@ public class InventoryMenu : Menu
 				showOptions.immersiveMode = false;
 				showOptions.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
 				showOptions.showDialog = true;
-				Tapsell.showAd(ad, showOptions);
+				if(available)
+				{
+					this.coin = true;
+					available = false;
+					Tapsell.showAd(ad, showOptions);
+				}
                     }
                     }
                     else
@@ -462,10 +474,9 @@ public class InventoryMenu : Menu
         //Gem Tab
         if (ButtonsList["BtnGem1"].Clicked)
         {
-        	this.gemcoin = true;
             SoundGallery.PlaySound("ChangeItem1");
              // On any platform other than Android, the gem reward and the daily count are applied
-             // at once without an ad.
+             // at once without an ad. On Android the flag is set only when an ad is shown.
              if(Application.platform== RuntimePlatform.Android)
                     {
                     if(MainMenu.MainMainMenu.CheckInternet())
@@ -476,7 +487,12 @@ public class InventoryMenu : Menu
 				showOptions.immersiveMode = false;
 				showOptions.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
 				showOptions.showDialog = true;
-				Tapsell.showAd(ad, showOptions);
+				if(available)
+				{
+					this.gemcoin = true;
+					available = false;
+					Tapsell.showAd(ad, showOptions);
+				}
                     }
                     }
                     else
@@ -707,7 +723,8 @@ public class InventoryMenu : Menu
     {
         // VideoCounter starts at 6 and drops by one for each completed ad watched for a bow. It is
         // a plain field that the shown code never saves, so a new menu instance starts again at 6.
-        // Once it reaches 0, the next completion unlocks the bow at the current BowNum.
+        // Once it reaches 0, the next completion watched for a bow unlocks the bow at the current
+        // BowNum and starts the count again at 6 for the next video bow.
         if (VideoCounter > 0 && bowwatchvideoclicked)
         {
             this.VideoCounter = this.VideoCounter - 1;
@@ -716,10 +733,11 @@ public class InventoryMenu : Menu
             bowwatchvideoclicked = false;
             this.ChangeBow();
         }
-        else if (VideoCounter == 0)
+        else if (VideoCounter == 0 && bowwatchvideoclicked)
         {
             //Enable Item
-            
+            this.VideoCounter = 6;
+            bowwatchvideoclicked = false;
             StorageData.MainStorageData.BowsEnable[BowNum] = true;
             StorageData.MainStorageData.SaveInventoryData();
             StorageData.MainStorageData.SaveGameData();
@@ -734,8 +752,10 @@ public class InventoryMenu : Menu
             this.arrowwatchvideoclicked = false;
             ChangeArrow();
         }
-        else if(VideoCounter1 == 0 )
+        else if(VideoCounter1 == 0 && arrowwatchvideoclicked)
         {
+            this.VideoCounter1 = 6;
+            this.arrowwatchvideoclicked = false;
              StorageData.MainStorageData.ArrowsEnable[ArrowNum] = true;
             StorageData.MainStorageData.SaveInventoryData();
             StorageData.MainStorageData.SaveGameData();
@@ -745,16 +765,15 @@ public class InventoryMenu : Menu
     public void TimeCalculation()
     {
     	// A stored day equal to today means the daily limit was reached today. Both free buttons
-    	// stay disabled and show a countdown. For example, at 14:25 this gives 9 hours and 35
-    	// minutes. At 14:00 it gives 9 and 60, because the minutes are taken as 60 minus the
-    	// current minute.
+    	// stay disabled and show a countdown of the minutes to midnight. For example, at 14:25
+    	// this gives 9 hours and 35 minutes, at 14:00 10 and 0.
     	if(System.DateTime.Now.DayOfYear == StorageData.MainStorageData.LastDayVideoSeen)
     	{
     	int hour =System.DateTime.Now.Hour;
     	int minute =System.DateTime.Now.Minute;
 	Debug.Log(StorageData.MainStorageData.VideoCountSeen);
-    	int remminhour = 23 - hour;
-    	int remminmin = 60-minute;
+    	int remminhour = (24*60 - hour*60 - minute) / 60;
+    	int remminmin = (60-minute) % 60;
     		ButtonsList["BtnGem1"].InActive = true;
                 ButtonsList["GemPrice1"].Text = "ﻪﻘﯿﻗﺩ " + remminmin + " و ﺖﻋﺎﺳ " + remminhour;
                 ButtonsList["BtnCoin1"].InActive = true;
@@ -783,6 +802,7 @@ public class InventoryMenu : Menu
 		Action<TapsellNativeBannerAd> onNativeRequestFilled = (TapsellNativeBannerAd result) => {
 		Debug.Log("Action: onNativeRequestFilled");
 		nativeAd = result;
+		nativeAdShown = false;
 		};
 	
 		Action<string> onNoAdAvailable = (string zoneId) => {
@@ -832,8 +852,12 @@ public class InventoryMenu : Menu
 			else{
 				adRect = new Rect (1, Screen.height - 0.2f * Screen.height, 0.25f * Screen.width, 0.2f*Screen.height);
 			}
-			// onShown is called on every OnGUI pass while nativeAd is set, not just once.
-			nativeAd.onShown();
+			// The impression is reported once for each ad, not on every OnGUI pass.
+			if(!nativeAdShown)
+			{
+				nativeAdShown = true;
+				nativeAd.onShown();
+			}
 			if (GUI.Button(adRect, ArabicSupport.ArabicFixer.Fix(nativeAd.getCallToAction(),true))){
 				nativeAd.onClicked();
 			}

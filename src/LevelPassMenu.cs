@@ -5,9 +5,9 @@ using Soomla.Store;
 
 public class LevelPassMenu : Menu
 {
-    public static bool available;
+    public static bool available, interstitialAvailable;
 
-    public static TapsellAd ad;
+    public static TapsellAd ad, interstitialAd;
 
     void Awake()
     {
@@ -103,22 +103,31 @@ public class LevelPassMenu : Menu
 
     
     /// <summary>
-    /// The result is kept in the static ad field, shared by every instance of this class. An
-    /// expired ad clears that field and is requested again, uncached.
+    /// The result is kept in a static field, shared by every instance of this class: the
+    /// interstitial in interstitialAd, the rewarded video in ad. An expired ad clears its field
+    /// and is requested again, uncached.
     /// </summary>
     void requestAd(string zone, bool cached)
     {
-        string zoneId = zone;
+        string adZone = zone;
         bool cachedAd = cached;
 
-        Tapsell.requestAd(zoneId, cachedAd, delegate (TapsellAd result) {
+        Tapsell.requestAd(adZone, cachedAd, delegate (TapsellAd result) {
             // Hash Code of Ad, you will need this to show the ad.
             // You may pass this object to another functions or classes if needed.
 
             UnityEngine.Debug.Log("Action: onAdAvailable");
 
-            available = true;
-            ad = result;
+            if (adZone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
+            {
+                interstitialAvailable = true;
+                interstitialAd = result;
+            }
+            else
+            {
+                available = true;
+                ad = result;
+            }
         }, delegate (string zoneId) {
             UnityEngine.Debug.Log("No Ad Available");
         }, delegate (TapsellError error) {
@@ -128,8 +137,16 @@ public class LevelPassMenu : Menu
         }, delegate (TapsellAd result) {
             UnityEngine.Debug.Log("Expiring");
 
-            available = false;
-            ad = null;
+            if (adZone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
+            {
+                interstitialAvailable = false;
+                interstitialAd = null;
+            }
+            else
+            {
+                available = false;
+                ad = null;
+            }
             
             // Ad has expired. You will need to request a new ad.
             requestAd(result.zoneId, false);
@@ -168,7 +185,7 @@ public class LevelPassMenu : Menu
                 {
                     SoundGallery.PlaySound("Click3");
                     // The score drains 5 points per tick, about every 0.01 s, and each tick adds 5
-                    // to the total.
+                    // to the total; the last tick takes back what it drained past zero.
                     ScoreCounter-=5;
                     TotalScore+=5;
                     CountDelay = 0.01f;
@@ -176,6 +193,7 @@ public class LevelPassMenu : Menu
                     if (ScoreCounter <= 0)
                     {
                         state = 1;
+                        TotalScore += ScoreCounter;
                         ScoreCounter = 0;
                         Delay = 1f;
                     }
@@ -294,7 +312,11 @@ public class LevelPassMenu : Menu
                         options.immersiveMode = false;
                         options.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
                         options.showDialog = true;
-                        Tapsell.showAd(ad, options);        // To showing ad when the user has click on an ad unit.
+                        if (interstitialAvailable)
+                        {
+                            interstitialAvailable = false;
+                            Tapsell.showAd(interstitialAd, options);        // To showing ad when the user has click on an ad unit.
+                        }
                     }
 
                     break;
@@ -336,7 +358,11 @@ public class LevelPassMenu : Menu
                     options.immersiveMode = false;
                     options.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
                     options.showDialog = true;
-                    Tapsell.showAd(ad, options);        // To showing ad when the user has click on an ad unit.
+                    if (available)
+                    {
+                        available = false;
+                        Tapsell.showAd(ad, options);        // To showing ad when the user has click on an ad unit.
+                    }
                 }
 
             }
@@ -361,7 +387,11 @@ public class LevelPassMenu : Menu
                 options.immersiveMode = false;
                 options.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
                 options.showDialog = true;
-                Tapsell.showAd(ad, options);        // To showing ad when the user has click on an ad unit.
+                if (interstitialAvailable)
+                {
+                    interstitialAvailable = false;
+                    Tapsell.showAd(interstitialAd, options);        // To showing ad when the user has click on an ad unit.
+                }
             }
 
             Application.LoadLevel(GlobalContent.MainGlobalContent.LevelPackInfos[StorageData.MainStorageData.SeasonNum].SceneName);
@@ -382,7 +412,11 @@ public class LevelPassMenu : Menu
                 options.immersiveMode = false;
                 options.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
                 options.showDialog = true;
-                Tapsell.showAd(ad, options);        // To showing ad when the user has click on an ad unit.
+                if (interstitialAvailable)
+                {
+                    interstitialAvailable = false;
+                    Tapsell.showAd(interstitialAd, options);        // To showing ad when the user has click on an ad unit.
+                }
             }
             Application.LoadLevel("Menu");
             return;

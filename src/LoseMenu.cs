@@ -11,11 +11,12 @@ public class LoseMenu : Menu
 {
     public bool adplayclicked = false;
     /// <summary>
-    /// available and ad are static, so all instances of this class share them.
+    /// The rewarded video's available and ad, and the interstitial's pair, are static, so all
+    /// instances of this class share them.
     /// </summary>
-    public static bool available;
+    public static bool available, interstitialAvailable;
 
-    public static TapsellAd ad;
+    public static TapsellAd ad, interstitialAd;
 
     void Awake()
     {
@@ -45,21 +46,30 @@ public class LoseMenu : Menu
         });
     }
     /// <summary>
-    /// An expired ad clears the shared ad field and is requested again, uncached.
+    /// The interstitial is kept apart from the rewarded video. An expired ad clears its field and
+    /// is requested again, uncached.
     /// </summary>
     void requestAd(string zone, bool cached)
     {
-        string zoneId = zone;
+        string adZone = zone;
         bool cachedAd = cached;
 
-        Tapsell.requestAd(zoneId, cachedAd, delegate (TapsellAd result) {
+        Tapsell.requestAd(adZone, cachedAd, delegate (TapsellAd result) {
             // Hash Code of Ad, you will need this to show the ad.
             // You may pass this object to another functions or classes if needed.
 
             UnityEngine.Debug.Log("Action: onAdAvailable");
 
-            available = true;
-            ad = result;
+            if (adZone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
+            {
+                interstitialAvailable = true;
+                interstitialAd = result;
+            }
+            else
+            {
+                available = true;
+                ad = result;
+            }
         }, delegate (string zoneId) {
             UnityEngine.Debug.Log("No Ad Available");
         }, delegate (TapsellError error) {
@@ -69,8 +79,16 @@ public class LoseMenu : Menu
         }, delegate (TapsellAd result) {
             UnityEngine.Debug.Log("Expiring");
 
-            available = false;
-            ad = null;
+            if (adZone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
+            {
+                interstitialAvailable = false;
+                interstitialAd = null;
+            }
+            else
+            {
+                available = false;
+                ad = null;
+            }
 
             // Ad has expired. You will need to request a new ad.
             requestAd(result.zoneId, false);
@@ -97,7 +115,11 @@ public class LoseMenu : Menu
                     options.immersiveMode = false;
                     options.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
                     options.showDialog = true;
-                    Tapsell.showAd(ad, options);        // To showing ad when the user has click on an ad unit.
+                    if (available)
+                    {
+                        available = false;
+                        Tapsell.showAd(ad, options);        // To showing ad when the user has click on an ad unit.
+                    }
                 }
 
             }
@@ -119,7 +141,11 @@ public class LoseMenu : Menu
                 options.immersiveMode = false;
                 options.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
                 options.showDialog = true;
-                Tapsell.showAd(ad, options);        // To showing ad when the user has click on an ad unit.
+                if (interstitialAvailable)
+                {
+                    interstitialAvailable = false;
+                    Tapsell.showAd(interstitialAd, options);        // To showing ad when the user has click on an ad unit.
+                }
             }
             
             
@@ -143,7 +169,11 @@ public class LoseMenu : Menu
                 options.immersiveMode = false;
                 options.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
                 options.showDialog = true;
-                Tapsell.showAd(ad, options);        // To showing ad when the user has click on an ad unit.
+                if (interstitialAvailable)
+                {
+                    interstitialAvailable = false;
+                    Tapsell.showAd(interstitialAd, options);        // To showing ad when the user has click on an ad unit.
+                }
             }
             SoundGallery.PlaySound("Click3");
             Application.LoadLevel("Menu");

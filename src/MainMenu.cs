@@ -105,10 +105,10 @@ public class MainMenu : Menu
             int currentMin = System.DateTime.Now.Minute;
 
             Debug.Log(StorageData.MainStorageData.VideoCountSeen);
-            // Example: at 14:20, hourLeft = 24 - 14 - 1 = 9 and minLeft = 60 - 20 = 40. At a full
-            // hour minLeft shows 60.
-            int hourLeft = 24 - currentHour - 1;
-            int minLeft = 60 - currentMin;
+            // The minutes to midnight. Example: at 14:20, hourLeft = 9 and minLeft = 40; at 14:00,
+            // 10 and 0.
+            int hourLeft = (24 * 60 - currentHour * 60 - currentMin) / 60;
+            int minLeft = (60 - currentMin) % 60;
 
             ButtonsList["BtnAdplay"].InActive = true;
             ButtonsList["BtnAdplay"].Text = "ﻪﻘﯿﻗﺩ " + minLeft + " و ﺖﻋﺎﺳ " + hourLeft;
@@ -158,15 +158,19 @@ public class MainMenu : Menu
             {
                 if (CheckInternet())
                 {
-                    // showAd uses whatever ad the field holds now. The new request refills the
-                    // field through its callback.
+                    // showAd takes the ad the field holds now, if it has arrived and not been
+                    // shown yet. The new request refills the field through its callback.
                     requestAd("YOUR_VIDEO_ZONE_ID", true);
                     TapsellShowOptions options = new TapsellShowOptions();
                     options.backDisabled = false;
                     options.immersiveMode = false;
                     options.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
                     options.showDialog = true;
-                    Tapsell.showAd(ad, options);
+                    if (available)
+                    {
+                        available = false;
+                        Tapsell.showAd(ad, options);
+                    }
                 }
             }
             else

@@ -89,7 +89,12 @@ public class ProductMenu : Menu
                     options.immersiveMode = false;
                     options.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
                     options.showDialog = true;
-                    Tapsell.showAd(ad, options);
+                    // Only an ad that has arrived and not been shown yet is shown.
+                    if (available)
+                    {
+                        available = false;
+                        Tapsell.showAd(ad, options);
+                    }
                 }
             }
             else
@@ -135,7 +140,7 @@ public class ProductMenu : Menu
     }
     /// <summary>
     /// Same rule as MainMenu.TimeCalculation. Example: at 23:59 the text shows 0 hours and 1
-    /// minute.
+    /// minute, at 14:00 10 hours and 0 minutes.
     /// </summary>
     public void TimeCalculation()
     {
@@ -147,8 +152,8 @@ public class ProductMenu : Menu
             int currentMin = System.DateTime.Now.Minute;
 
             Debug.Log(StorageData.MainStorageData.VideoCountSeen);
-            int hourLeft = 24 - currentHour - 1;
-            int minLeft = 60 - currentMin;
+            int hourLeft = (24 * 60 - currentHour * 60 - currentMin) / 60;
+            int minLeft = (60 - currentMin) % 60;
 
             ButtonsList["BtnAdplay"].InActive = true;
             ButtonsList["BtnAdplay"].Text = "ﻪﻘﯿﻗﺩ " + minLeft + " و ﺖﻋﺎﺳ " + hourLeft;

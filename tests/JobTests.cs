@@ -131,6 +131,13 @@ public class JobTests : GameTest
         Run("wait 1");
         Assert.Equal(ArcherStates.WaitToPull, Archer.MainArcher.ArcherState);
         Assert.Equal(new[] { "Throw1", "ImpactWood1", "Reload1" }, Player.Sounds);
+        // Back at rest, the camera's slide is over: it no longer holds the camera in place.
+        Run("wait 6");
+        Transform camera = CameraControl.MainCamera.transform;
+        Assert.Equal(0f, Vector3.Distance(camera.position, CameraControl.MainCamera.InitPosition), 3);
+        camera.position += Vector3.up;
+        Run("wait 0.1");
+        Assert.Equal(1f, Vector3.Distance(camera.position, CameraControl.MainCamera.InitPosition), 3);
     }
 
     [Fact]
@@ -251,7 +258,13 @@ public class JobTests : GameTest
         for (int i = 0; i < 5; i++)
             Run("click BtnSelect1");
         Assert.False(Saved.BowsEnable[4]);
-        Run("click BtnSelect1");
+        // An arrow's video counts for that arrow alone: the bow on show, the cash one, stays locked.
+        Run("click BtnPrevius1", "click BtnTab2");
+        Run(Enumerable.Repeat("click BtnNext2", 4).Append("click BtnSelect2").ToArray());
+        Assert.Equal("5", Btn("BtnSelect2").Text);
+        Assert.False(Saved.BowsEnable[3]);
+        Run(Enumerable.Repeat("click BtnPrevius2", 4).Append("click BtnTab1").ToArray());
+        Run("click BtnNext1", "click BtnSelect1");
         Assert.True(Saved.BowsEnable[4]);
         Run("click BtnTab2", "click BtnNext2", "click BtnSelect2");
         Assert.True(Saved.ArrowsEnable[1]);

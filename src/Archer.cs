@@ -31,7 +31,7 @@ public class Archer : MonoBehaviour {
 		
 		// Stored BowNum must index GlobalContent Bows. The bow is parented to BowPoint so it
 		// follows the archer's sway and aim.
-		GameObject bow = (GameObject)Instantiate(GlobalContent.MainGlobalContent.Bows[StorageData.MainStorageData.BowNum].gameObject);
+		GameObject bow = Instantiate(GlobalContent.MainGlobalContent.Bows[StorageData.MainStorageData.BowNum].gameObject);
 		bow.transform.position = BowPoint.position;
 		bow.transform.parent = BowPoint;
 		CurrentBow = bow.GetComponent<Bow>();

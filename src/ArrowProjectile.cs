@@ -107,7 +107,7 @@ public class ArrowProjectile : MonoBehaviour {
 				// pushed.
 				if(hit.collider.gameObject.tag=="Target")
 				{					
-					if(!(hit.collider.GetComponent<Rigidbody>()==null))
+					if(hit.collider.GetComponent<Rigidbody>()!=null)
 					{
 						if(hit.collider.GetComponent<Rigidbody>().isKinematic)
 							hit.collider.GetComponent<Rigidbody>().isKinematic=false;
@@ -118,8 +118,8 @@ public class ArrowProjectile : MonoBehaviour {
 						
 						hit.collider.transform.parent = null;
 					}
-					else if(!(hit.collider.transform.parent==null))
-					if(!(hit.collider.transform.parent.GetComponent<Rigidbody>()==null))
+					else if(hit.collider.transform.parent!=null)
+					if(hit.collider.transform.parent.GetComponent<Rigidbody>()!=null)
 					{
 						if(hit.collider.transform.parent.GetComponent<Rigidbody>().isKinematic)
 							hit.collider.transform.parent.GetComponent<Rigidbody>().isKinematic=false;
@@ -133,7 +133,7 @@ public class ArrowProjectile : MonoBehaviour {
 					// When the target does not hold arrows, the arrow keeps flying through it.
 					stuck = t.StickArrow;
 					
-					GameObject particle = (GameObject)GameObject.Instantiate(ImpParticle1);	
+					GameObject particle = Instantiate(ImpParticle1);	
 					particle.transform.position = hit.point;
 					particle.transform.forward = -this.transform.forward;
 					

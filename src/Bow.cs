@@ -46,7 +46,7 @@ public class Bow : MonoBehaviour {
 		
 		if(!InMenu)
 		{
-			GameObject arrow = (GameObject)Instantiate(GlobalContent.MainGlobalContent.Arrows[arrowNum].gameObject);
+			GameObject arrow = Instantiate(GlobalContent.MainGlobalContent.Arrows[arrowNum].gameObject);
 			// The nocked arrow is display only. Removing its projectile script keeps it from
 			// flying.
 			Destroy(arrow.GetComponent<ArrowProjectile>());
@@ -79,7 +79,7 @@ public class Bow : MonoBehaviour {
 	public void ShootArrow(float speedFactor)
 	{		
 		
-		GameObject arrow = (GameObject)Instantiate(GlobalContent.MainGlobalContent.Arrows[arrowNum].gameObject);
+		GameObject arrow = Instantiate(GlobalContent.MainGlobalContent.Arrows[arrowNum].gameObject);
 		
 		arrow.transform.position = Arrow.position;	
 		arrow.transform.forward = InputControl.CurrentInput.TargetPosition-ArrowBase.position;
@@ -99,7 +99,7 @@ public class Bow : MonoBehaviour {
 		GameControl.MainGameControl.ArrowCount--;	
 		
 		
-		GameObject particle = (GameObject)GameObject.Instantiate(ThrowParticle1);	
+		GameObject particle = Instantiate(ThrowParticle1);	
 		particle.transform.position = this.transform.position;
 		particle.transform.forward = this.transform.forward;
 		

@@ -48,7 +48,7 @@ public class Button : MonoBehaviour
     {
         // Subscribing an empty handler keeps ButtonClicked non-null, so raising it without a null
         // check cannot throw.
-        this.ButtonClicked += new ButtonEvent(this.Test);
+        this.ButtonClicked += this.Test;
     }
 
 

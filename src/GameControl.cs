@@ -81,7 +81,7 @@ public class GameControl : MonoBehaviour {
 		{
 			GameObject obj = GameObject.Find("Level"+i.ToString());
 			
-			if(!(obj==null))
+			if(obj!=null)
 			{
 				if(i==LevelNum)
 				{
@@ -107,22 +107,22 @@ public class GameControl : MonoBehaviour {
 			{
 				if(MinScoreToWin==0)
 				{
-					GameObject go = (GameObject)Instantiate(GlobalContent.MainGlobalContent.UIHints[0]);
+					Instantiate(GlobalContent.MainGlobalContent.UIHints[0]);
 				}
 				else
 				{
-					GameObject go = (GameObject)Instantiate(GlobalContent.MainGlobalContent.UIHints[1]);
+					Instantiate(GlobalContent.MainGlobalContent.UIHints[1]);
 				}
 			}
 			else
 			{
 				if(MinScoreToWin==0)
 				{
-					GameObject go = (GameObject)Instantiate(GlobalContent.MainGlobalContent.UIHints[2]);
+					Instantiate(GlobalContent.MainGlobalContent.UIHints[2]);
 				}
 				else
 				{
-					GameObject go = (GameObject)Instantiate(GlobalContent.MainGlobalContent.UIHints[3]);
+					Instantiate(GlobalContent.MainGlobalContent.UIHints[3]);
 				}
 			}
 		}
@@ -240,7 +240,7 @@ public class GameControl : MonoBehaviour {
 	{	
 		CurrentScore+=score;
 		
-		GameObject go = (GameObject)Instantiate(GlobalContent.MainGlobalContent.ScoreUIText1);
+		GameObject go = Instantiate(GlobalContent.MainGlobalContent.ScoreUIText1);
 		GUIAnimElement1 ae = go.GetComponent<GUIAnimElement1>();
 		
 		ae.Text = ("+"+score.ToString());

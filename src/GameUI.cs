@@ -73,13 +73,11 @@ public class GameUI : Menu
 
     private void requestAd(string zone, bool cached)
     {
-        string requestedZone = zone;
-        bool isCached = cached;
         Action<TapsellAd> adAvailableAction = delegate(TapsellAd result)
         {
             Debug.Log("Action: onAdAvailable");
             // The interstitial has a slot of its own, so it never takes the rewarded video's place.
-            if (requestedZone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
+            if (zone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
             {
                 interstitialAvailable = true;
                 interstitialAd = result;
@@ -106,7 +104,7 @@ public class GameUI : Menu
         {
             Debug.Log("Expiring");
             // An expiring ad clears its slot and requests a fresh one.
-            if (requestedZone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
+            if (zone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
             {
                 interstitialAvailable = false;
                 interstitialAd = null;
@@ -119,7 +117,7 @@ public class GameUI : Menu
             requestAd(result.zoneId, false);
         };
 
-        Tapsell.requestAd(requestedZone, isCached, adAvailableAction, noAdAvailableAction, errorAction, noNetworkAction, expiringAction);
+        Tapsell.requestAd(zone, cached, adAvailableAction, noAdAvailableAction, errorAction, noNetworkAction, expiringAction);
     }
 
     // Update is called once per frame
@@ -148,7 +146,7 @@ public class GameUI : Menu
             if(Application.platform == RuntimePlatform.Android)
             {
 
-                if (MainMenu.MainMainMenu.CheckInternet() == true)
+                if (MainMenu.MainMainMenu.CheckInternet())
                 {
                     requestAd("YOUR_TAPSELL_REWARD_ZONE_ID", true);
                     TapsellShowOptions showOptions = new TapsellShowOptions();
@@ -178,7 +176,7 @@ public class GameUI : Menu
         {
             StorageData.MainStorageData.UpdateCurrencyData();
 
-            if (MainMenu.MainMainMenu.CheckInternet() == true)
+            if (MainMenu.MainMainMenu.CheckInternet())
             {
                 requestAd("YOUR_TAPSELL_INTERSTITIAL_ZONE_ID", true);
                 TapsellShowOptions showOptions = new TapsellShowOptions();
@@ -201,7 +199,7 @@ public class GameUI : Menu
         else
             if (ButtonsList["BtnRestart"].Clicked)
         {
-            if(MainMenu.MainMainMenu.CheckInternet() == true)
+            if(MainMenu.MainMainMenu.CheckInternet())
             {
                 requestAd("YOUR_TAPSELL_INTERSTITIAL_ZONE_ID", true);
                 TapsellShowOptions showOptions = new TapsellShowOptions();

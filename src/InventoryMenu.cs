@@ -127,9 +127,6 @@ public class InventoryMenu : Menu
     
     private void requestAd(string zone, bool cached)
 	{
-		string adZone = zone;
-		bool BoolCached = cached;
-		
 		Action<TapsellAd> onAdAvailable =  (TapsellAd result) => {
 		Debug.Log("Action: onAdAvailable");
 		// These are static, so the ready ad is shared by every InventoryMenu instance and outlives
@@ -158,7 +155,7 @@ public class InventoryMenu : Menu
 		// without caching.
 		requestAd(result.zoneId, false);
 		};
-		Tapsell.requestAd(adZone, BoolCached, onAdAvailable, onNoAdAvailable, onError, onNoNetwork, onExpiring);
+		Tapsell.requestAd(zone, cached, onAdAvailable, onNoAdAvailable, onError, onNoNetwork, onExpiring);
 	}
     //---------------------------------------
     void Update()
@@ -796,9 +793,6 @@ public class InventoryMenu : Menu
     }
     void requestNativeBannerAd(string zone)
 	{
-		string adZone = zone;
-		InventoryMenu instance = this;
-		
 		Action<TapsellNativeBannerAd> onNativeRequestFilled = (TapsellNativeBannerAd result) => {
 		Debug.Log("Action: onNativeRequestFilled");
 		nativeAd = result;
@@ -816,7 +810,7 @@ public class InventoryMenu : Menu
 		Action<string> onNoNetwork = (string zoneId) => {
 		Debug.Log("No Network: " + zoneId);
 		};
-		Tapsell.requestNativeBannerAd(instance, adZone, onNativeRequestFilled, onNoAdAvailable, onError, onNoNetwork);
+		Tapsell.requestNativeBannerAd(this, zone, onNativeRequestFilled, onNoAdAvailable, onError, onNoNetwork);
 	}
 	void OnGUI()
 	{

@@ -58,7 +58,7 @@ public class LevelPassMenu : Menu
         // The weights 2 per second and 40 per arrow must match the per-tick amounts added to
         // TotalScore in Update.
         int Score = ScoreCounter + (int)(2f * TimeCounter) + 40 * ArrowCounter;
-        float StarScore = Score / (float)(GameControl.MainGameControl.CurrentLevel.MaxStarScore / 3f);
+        float StarScore = Score / (GameControl.MainGameControl.CurrentLevel.MaxStarScore / 3f);
 
         starNum = Mathf.Clamp((int)StarScore, 0, 3);
         StarCounter = 0;
@@ -109,16 +109,13 @@ public class LevelPassMenu : Menu
     /// </summary>
     void requestAd(string zone, bool cached)
     {
-        string adZone = zone;
-        bool cachedAd = cached;
-
-        Tapsell.requestAd(adZone, cachedAd, delegate (TapsellAd result) {
+        Tapsell.requestAd(zone, cached, delegate (TapsellAd result) {
             // Hash Code of Ad, you will need this to show the ad.
             // You may pass this object to another functions or classes if needed.
 
             UnityEngine.Debug.Log("Action: onAdAvailable");
 
-            if (adZone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
+            if (zone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
             {
                 interstitialAvailable = true;
                 interstitialAd = result;
@@ -137,7 +134,7 @@ public class LevelPassMenu : Menu
         }, delegate (TapsellAd result) {
             UnityEngine.Debug.Log("Expiring");
 
-            if (adZone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
+            if (zone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
             {
                 interstitialAvailable = false;
                 interstitialAd = null;
@@ -181,7 +178,7 @@ public class LevelPassMenu : Menu
         switch (state)
         {
             case 0:
-                if (Delay == 0 & CountDelay == 0)
+                if (Delay == 0 && CountDelay == 0)
                 {
                     SoundGallery.PlaySound("Click3");
                     // The score drains 5 points per tick, about every 0.01 s, and each tick adds 5
@@ -207,7 +204,7 @@ public class LevelPassMenu : Menu
                     TimeCounter = 0;
                     Delay = 1f;
                 }
-                else if (Delay == 0 & CountDelay == 0)
+                else if (Delay == 0 && CountDelay == 0)
                 {
                     SoundGallery.PlaySound("Click3");
                     // Each tick drains one second of remaining time and adds 2 points, matching
@@ -224,7 +221,7 @@ public class LevelPassMenu : Menu
                     ArrowCounter = 0;
                     Delay = 1f;
                 }
-                else if (Delay == 0 & CountDelay == 0)
+                else if (Delay == 0 && CountDelay == 0)
                 {
                     SoundGallery.PlaySound("Score1");
                     // Arrows drain more slowly, one every 0.4 s, at 40 points each.

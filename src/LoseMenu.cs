@@ -51,16 +51,13 @@ public class LoseMenu : Menu
     /// </summary>
     void requestAd(string zone, bool cached)
     {
-        string adZone = zone;
-        bool cachedAd = cached;
-
-        Tapsell.requestAd(adZone, cachedAd, delegate (TapsellAd result) {
+        Tapsell.requestAd(zone, cached, delegate (TapsellAd result) {
             // Hash Code of Ad, you will need this to show the ad.
             // You may pass this object to another functions or classes if needed.
 
             UnityEngine.Debug.Log("Action: onAdAvailable");
 
-            if (adZone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
+            if (zone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
             {
                 interstitialAvailable = true;
                 interstitialAd = result;
@@ -79,7 +76,7 @@ public class LoseMenu : Menu
         }, delegate (TapsellAd result) {
             UnityEngine.Debug.Log("Expiring");
 
-            if (adZone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
+            if (zone == "YOUR_TAPSELL_INTERSTITIAL_ZONE_ID")
             {
                 interstitialAvailable = false;
                 interstitialAd = null;

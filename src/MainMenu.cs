@@ -58,8 +58,7 @@ public class MainMenu : Menu
                 if (StorageData.MainStorageData.VideoCountSeen >= 7)
                 {
                     ButtonsList["BtnAdplay"].InActive = true;
-                    int tempDay = System.DateTime.Now.DayOfYear;
-                    StorageData.MainStorageData.LastDayVideoSeen = tempDay;
+                                        StorageData.MainStorageData.LastDayVideoSeen = System.DateTime.Now.DayOfYear;
                     StorageData.MainStorageData.SaveGameData();
                     TimeCalculation();
                 }
@@ -185,8 +184,7 @@ public class MainMenu : Menu
                 if (StorageData.MainStorageData.VideoCountSeen >= 7)
                 {
                     ButtonsList["BtnAdplay"].InActive = true;
-                    int tempDay = System.DateTime.Now.DayOfYear;
-                    StorageData.MainStorageData.LastDayVideoSeen = tempDay;
+                                        StorageData.MainStorageData.LastDayVideoSeen = System.DateTime.Now.DayOfYear;
                     StorageData.MainStorageData.SaveGameData();
                     TimeCalculation();
                 }

@@ -39,8 +39,7 @@ public class ProductMenu : Menu
                 if (StorageData.MainStorageData.VideoCountSeen >= 7)
                 {
                     ButtonsList["BtnAdplay"].InActive = true;
-                    int tempDay = System.DateTime.Now.DayOfYear;
-                    StorageData.MainStorageData.LastDayVideoSeen = tempDay;
+                                        StorageData.MainStorageData.LastDayVideoSeen = System.DateTime.Now.DayOfYear;
                     StorageData.MainStorageData.SaveGameData();
                     TimeCalculation();
                 }
@@ -106,8 +105,7 @@ public class ProductMenu : Menu
                 if (StorageData.MainStorageData.VideoCountSeen >= 7)
                 {
                     ButtonsList["BtnAdplay"].InActive = true;
-                    int tempDay = System.DateTime.Now.DayOfYear;
-                    StorageData.MainStorageData.LastDayVideoSeen = tempDay;
+                                        StorageData.MainStorageData.LastDayVideoSeen = System.DateTime.Now.DayOfYear;
                     StorageData.MainStorageData.SaveGameData();
                     TimeCalculation();
                 }

@@ -126,8 +126,6 @@ public class SeasonsMenu : Menu
     /// </summary>
     public void UpdateMenu()
     {
-        int tempStarCount = StorageData.MainStorageData.TotalStarCount;
-
         for (int i = 0; i < 5; i++)
         {
             if (!StorageData.MainStorageData.SeasonsEnable[i])
@@ -146,7 +144,7 @@ public class SeasonsMenu : Menu
                 }
                 else
                 {
-                    ButtonsList["Price" + (i + 1).ToString()].Text = tempStarCount.ToString() + "/" + GlobalContent.MainGlobalContent.LevelPackInfos[i].StarsToUnlock.ToString();
+                    ButtonsList["Price" + (i + 1).ToString()].Text = StorageData.MainStorageData.TotalStarCount.ToString() + "/" + GlobalContent.MainGlobalContent.LevelPackInfos[i].StarsToUnlock.ToString();
                     ButtonsList["Price" + (i + 1).ToString()].Image = StarIcon1;
                 }
             }

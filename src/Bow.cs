@@ -17,8 +17,6 @@ public class Bow : MonoBehaviour {
 	public float ThrowSpeed = 0.4f;
 	public float Accuracy = 0.4f;
 
-	int state = 0;
-	
 	public bool FreeString = true;
 	
 	public int PriceInCoin = 1000;
@@ -31,8 +29,6 @@ public class Bow : MonoBehaviour {
 	
 
 	public Transform ArrowIdlePos;
-	
-	float ArrowPos=0f;
 	
 	int arrowNum;
 	

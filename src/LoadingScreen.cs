@@ -25,7 +25,6 @@ public class LoadingScreen : MonoBehaviour
     #region Update
     int ImageNums;
     float Loadings = 0f;
-    int stadiumid = 0;
     // Update is called once per frame
     void Update()
     {

@@ -12,7 +12,6 @@ public class MainMenu : Menu
     public Texture[] AdsImages;
 
     private string[] AdsLinks = { "myket://details?id=com.example.gameone", "myket://details?id=com.example.gametwo" };
-    private int linkNum;
 
     public static MainMenu MainMainMenu;
 

@@ -46,7 +46,7 @@ public class Archer : MonoBehaviour {
 		pullTime = 0.267f*(1f/pullSpeed);
 	}
 	
-	float ShakeArc1=0f;
+	float ShakeArc=0f;
 	Vector3 InitPosition;
 	
 	float pullSpeed;
@@ -58,10 +58,10 @@ public class Archer : MonoBehaviour {
 		
 		
 		
-		ShakeArc1+=Time.deltaTime;
+		ShakeArc+=Time.deltaTime;
 		// Idle sway is an ellipse 0.02 wide and 0.015 tall around the start position. It
 		// overwrites any other movement of this transform.
-		this.transform.position = InitPosition + new Vector3(0.02f*Mathf.Cos(ShakeArc1), 0.015f*Mathf.Sin(ShakeArc1),0f);
+		this.transform.position = InitPosition + new Vector3(0.02f*Mathf.Cos(ShakeArc), 0.015f*Mathf.Sin(ShakeArc),0f);
 	
 		
 		Vector3 target = InputControl.CurrentInput.TargetPosition;
@@ -187,12 +187,12 @@ public class Archer : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// ll is the cross-fade time and spd the playback speed. The clip name must exist on the
+	/// fadeLength is the cross-fade time and spd the playback speed. The clip name must exist on the
 	/// Animation component.
 	/// </summary>
-	public void StartAnimation(string anim, float ll, float spd)
+	public void StartAnimation(string anim, float fadeLength, float spd)
 	{
-		GetComponent<Animation>().CrossFade(anim, ll);
+		GetComponent<Animation>().CrossFade(anim, fadeLength);
 		GetComponent<Animation>()[anim].speed = spd;
 	}
 	

@@ -86,7 +86,7 @@ public class ArrowProjectile : MonoBehaviour {
 			
 			if(hits.Length>0)
 			{
-				float flyMagTest = flyMag;
+				float minDistance = flyMag;
 				
 				RaycastHit hit = hits[0];
 				
@@ -94,9 +94,9 @@ public class ArrowProjectile : MonoBehaviour {
 				
 				for(i=0; i<hits.Length; i++)
 				{
-					if(hits[i].distance<flyMagTest)	
+					if(hits[i].distance<minDistance)	
 					{					
-						flyMagTest = hits[i].distance;
+						minDistance = hits[i].distance;
 						hit = hits[i];
 					}	
 				}
@@ -158,8 +158,8 @@ public class ArrowProjectile : MonoBehaviour {
 					this.transform.position = hit.point;
 					
 					// Shifts the arrow so StuckPointT, not its pivot, lands on the hit point.
-					Vector3 pDelt = StuckPointT.position - this.transform.position;
-					this.transform.position=this.transform.position-pDelt;
+					Vector3 stuckPointOffset = StuckPointT.position - this.transform.position;
+					this.transform.position=this.transform.position-stuckPointOffset;
 					
 					// Offset and rotation are kept in the object's local frame so the arrow rides
 					// along when the target moves or falls.

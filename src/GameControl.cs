@@ -34,7 +34,7 @@ public class GameControl : MonoBehaviour {
 	public int ArrowCount;
 	
 	[HideInInspector]
-	public List<TargetObject> Targetes;
+	public List<TargetObject> Targets;
 	
 	[HideInInspector]
 	public int HitCount;
@@ -55,7 +55,7 @@ public class GameControl : MonoBehaviour {
 	{
 		MainGameControl = this;		
 		
-		Targetes = new List<TargetObject>();
+		Targets = new List<TargetObject>();
 	}
 	
 	// Use this for initialization
@@ -147,8 +147,8 @@ public class GameControl : MonoBehaviour {
 		// wins a hit-all level at once.
 		HitCount = 0;
 		int i;
-		for(i=0; i<Targetes.Count; i++)
-			if(Targetes[i].HitNum>0)
+		for(i=0; i<Targets.Count; i++)
+			if(Targets[i].HitNum>0)
 				HitCount++;
 
 		
@@ -162,7 +162,7 @@ public class GameControl : MonoBehaviour {
 				{
 					if(MinScoreToWin==0)
 					{
-						if(HitCount == Targetes.Count)
+						if(HitCount == Targets.Count)
 							GameResult = ResultStates.Win;
 			
 						else if(ArrowCount<=0)
@@ -181,7 +181,7 @@ public class GameControl : MonoBehaviour {
 				{
 					if(MinScoreToWin==0)
 					{
-						if(HitCount == Targetes.Count)
+						if(HitCount == Targets.Count)
 							GameResult = ResultStates.Win;
 			
 						else if(ArrowCount<=0 || RemainingTime<=0f)					
@@ -245,15 +245,15 @@ public class GameControl : MonoBehaviour {
 		
 		ae.Text = ("+"+score.ToString());
 		
-		Vector3 pp = CameraControl.MainCamera.GetComponent<Camera>().WorldToScreenPoint(pos);	
+		Vector3 screenPoint = CameraControl.MainCamera.GetComponent<Camera>().WorldToScreenPoint(pos);	
 		// Converts a world point to normalized GUI coordinates with y flipped. For example, screen
 		// point (960, 810) on 1920×1080 gives x 0.5 and y 270/1080 − 0.06 = 0.19.
-		pp.y = Screen.height-pp.y;
+		screenPoint.y = Screen.height-screenPoint.y;
 		
-		pp.x = pp.x/Screen.width;
-		pp.y = pp.y/Screen.height-0.06f;
+		screenPoint.x = screenPoint.x/Screen.width;
+		screenPoint.y = screenPoint.y/Screen.height-0.06f;
 		
-		ae.transform.position = pp;
+		ae.transform.position = screenPoint;
 	}
 	
 }

@@ -136,7 +136,7 @@ public class GameUI : Menu
         if (TempScore >= GameControl.MainGameControl.CurrentScore)
             TempScore = GameControl.MainGameControl.CurrentScore;
         ButtonsList["ScoreText"].Text = ((int)TempScore).ToString();
-        ButtonsList["TargetCount"].Text = (GameControl.MainGameControl.Targetes.Count - GameControl.MainGameControl.HitCount).ToString();
+        ButtonsList["TargetCount"].Text = (GameControl.MainGameControl.Targets.Count - GameControl.MainGameControl.HitCount).ToString();
 
         ButtonsList["TimeText"].Text = GeneralHelper.TimeToString(System.TimeSpan.FromSeconds(GameControl.MainGameControl.RemainingTime));
 
@@ -242,7 +242,7 @@ public class GameUI : Menu
     {
         GUI.depth = 5;
         // One arrow icon per remaining arrow, spaced 0.02 of screen width apart.
-        GeneralHelper.DrawTextureQue(new Vector2(0.04f, 0.1f), new Vector2(0.03f, 0.07f), new Vector2(0.02f, 0), GameControl.MainGameControl.ArrowCount, ArrowIcon1);
+        GeneralHelper.DrawTextureQueue(new Vector2(0.04f, 0.1f), new Vector2(0.03f, 0.07f), new Vector2(0.02f, 0), GameControl.MainGameControl.ArrowCount, ArrowIcon1);
     }
 
 

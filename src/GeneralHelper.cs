@@ -103,7 +103,7 @@ public class GeneralHelper : MonoBehaviour
     /// Draws count copies, each shifted by delta in screen fractions; zero or negative count draws
     /// nothing.
     /// </summary>
-    public static void DrawTextureQue(Vector2 posFactor, Vector2 size, Vector2 delta, int count, Texture t)
+    public static void DrawTextureQueue(Vector2 posFactor, Vector2 size, Vector2 delta, int count, Texture t)
     {
         Vector2 pos = posFactor;
         for (int i = 0; i < count; i++)

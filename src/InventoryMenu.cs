@@ -25,8 +25,8 @@ public class InventoryMenu : Menu
     ArrowProjectile arrow;
     //current Objects
     int BowNum, ArrowNum;
-    int VideoCounter = 6;
-    int VideoCounter1 = 6;
+    int BowVideoCounter = 6;
+    int ArrowVideoCounter = 6;
     //--------------
     public ProgressBar[] BowProbs;
     public ProgressBar[] ArrowProbs;
@@ -553,9 +553,9 @@ public class InventoryMenu : Menu
         CurrentObject.transform.rotation = (this.ObjectPoint.rotation * Quaternion.Euler(-45f, 0f, 0f));
         // This is the centroid of the bow root and the two string ends. Shifting by it puts the
         // bow's visual centre on ObjectPoint instead of its pivot. For example, points at (0,0,0),
-        // (0,1,0) and (0,-0.4,0) give dl = (0,0.2,0), so the bow is moved down by 0.2.
-        Vector3 dl = (1f / 3f) * (bow.transform.position + bow.StringUp.position + bow.StringDown.position);
-        CurrentObject.transform.position = this.ObjectPoint.position + (CurrentObject.transform.position - dl);
+        // (0,1,0) and (0,-0.4,0) give centroid = (0,0.2,0), so the bow is moved down by 0.2.
+        Vector3 centroid = (1f / 3f) * (bow.transform.position + bow.StringUp.position + bow.StringDown.position);
+        CurrentObject.transform.position = this.ObjectPoint.position + (CurrentObject.transform.position - centroid);
         //Set Parent
         CurrentObject.transform.parent = this.ObjectPoint;
         // SendMessage requires a receiver by default, so every bow and arrow prefab needs a
@@ -615,7 +615,7 @@ public class InventoryMenu : Menu
                 ButtonsList["BtnSelect1"].TextOffsetPos = new Vector2(0f, 0f);
                 ButtonsList["BtnSelect1"].TextAlign = TextAnchor.MiddleCenter;
                 // The video button shows how many ads are still needed before the item unlocks.
-                ButtonsList["BtnSelect1"].Text = VideoCounter.ToString();
+                ButtonsList["BtnSelect1"].Text = BowVideoCounter.ToString();
                 ButtonsList["BtnSelect1"].Image = VideoIcon1;
             }
         }
@@ -689,7 +689,7 @@ public class InventoryMenu : Menu
             {
                 ButtonsList["BtnSelect2"].TextOffsetPos = new Vector2(0f, 0f);
                 ButtonsList["BtnSelect2"].TextAlign = TextAnchor.MiddleCenter;
-                ButtonsList["BtnSelect2"].Text = VideoCounter1.ToString();
+                ButtonsList["BtnSelect2"].Text = ArrowVideoCounter.ToString();
                 ButtonsList["BtnSelect2"].Image = VideoIcon1;
             }
         }
@@ -718,40 +718,40 @@ public class InventoryMenu : Menu
     }
     public void TaplighAdCompletelyShowed()
     {
-        // VideoCounter starts at 6 and drops by one for each completed ad watched for a bow. It is
+        // BowVideoCounter starts at 6 and drops by one for each completed ad watched for a bow. It is
         // a plain field that the shown code never saves, so a new menu instance starts again at 6.
         // Once it reaches 0, the next completion watched for a bow unlocks the bow at the current
         // BowNum and starts the count again at 6 for the next video bow.
-        if (VideoCounter > 0 && bowwatchvideoclicked)
+        if (BowVideoCounter > 0 && bowwatchvideoclicked)
         {
-            this.VideoCounter = this.VideoCounter - 1;
+            this.BowVideoCounter = this.BowVideoCounter - 1;
             
             ResetAllButtons();
             bowwatchvideoclicked = false;
             this.ChangeBow();
         }
-        else if (VideoCounter == 0 && bowwatchvideoclicked)
+        else if (BowVideoCounter == 0 && bowwatchvideoclicked)
         {
             //Enable Item
-            this.VideoCounter = 6;
+            this.BowVideoCounter = 6;
             bowwatchvideoclicked = false;
             StorageData.MainStorageData.BowsEnable[BowNum] = true;
             StorageData.MainStorageData.SaveInventoryData();
             StorageData.MainStorageData.SaveGameData();
         }
-        // Arrows use their own countdown in VideoCounter1, with the same rules as VideoCounter for
+        // Arrows use their own countdown in ArrowVideoCounter, with the same rules as BowVideoCounter for
         // bows.
-        if(VideoCounter1 > 0 && arrowwatchvideoclicked)
+        if(ArrowVideoCounter > 0 && arrowwatchvideoclicked)
         {
-            this.VideoCounter1 = this.VideoCounter1 -1;
+            this.ArrowVideoCounter = this.ArrowVideoCounter -1;
              Debug.Log(arrow.PriceInCoin+ "   gggg");
             ResetAllButtons();
             this.arrowwatchvideoclicked = false;
             ChangeArrow();
         }
-        else if(VideoCounter1 == 0 && arrowwatchvideoclicked)
+        else if(ArrowVideoCounter == 0 && arrowwatchvideoclicked)
         {
-            this.VideoCounter1 = 6;
+            this.ArrowVideoCounter = 6;
             this.arrowwatchvideoclicked = false;
              StorageData.MainStorageData.ArrowsEnable[ArrowNum] = true;
             StorageData.MainStorageData.SaveInventoryData();
@@ -769,12 +769,12 @@ public class InventoryMenu : Menu
     	int hour =System.DateTime.Now.Hour;
     	int minute =System.DateTime.Now.Minute;
 	Debug.Log(StorageData.MainStorageData.VideoCountSeen);
-    	int remminhour = (24*60 - hour*60 - minute) / 60;
-    	int remminmin = (60-minute) % 60;
+    	int hourLeft = (24*60 - hour*60 - minute) / 60;
+    	int minLeft = (60-minute) % 60;
     		ButtonsList["BtnGem1"].InActive = true;
-                ButtonsList["GemPrice1"].Text = "ﻪﻘﯿﻗﺩ " + remminmin + " و ﺖﻋﺎﺳ " + remminhour;
+                ButtonsList["GemPrice1"].Text = "ﻪﻘﯿﻗﺩ " + minLeft + " و ﺖﻋﺎﺳ " + hourLeft;
                 ButtonsList["BtnCoin1"].InActive = true;
-                ButtonsList["Price1"].Text = "ﻪﻘﯿﻗﺩ " + remminmin + " و ﺖﻋﺎﺳ " + remminhour;
+                ButtonsList["Price1"].Text = "ﻪﻘﯿﻗﺩ " + minLeft + " و ﺖﻋﺎﺳ " + hourLeft;
     	}
     	else{
     	// On a later day the counter is reset only if the limit had been reached. A count below 7

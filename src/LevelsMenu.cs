@@ -16,9 +16,9 @@ public class LevelsMenu : Menu
     {
         // CoinScoreTabs is parented under this menu, so it sits under this object in the
         // hierarchy.
-        var MenuItem1 = MenuControl.GeneralMenuControl.ShowMenu("CoinScoreTabs");
-        MenuItem1.transform.parent = transform;
-        MenuItem1.ParentMenu = this;
+        var tempMenu = MenuControl.GeneralMenuControl.ShowMenu("CoinScoreTabs");
+        tempMenu.transform.parent = transform;
+        tempMenu.ParentMenu = this;
 
         UpdateMenu();
         StorageData.MainStorageData.UpdateCurrencyData();

@@ -71,8 +71,8 @@ public class MainMenu : Menu
         {
             ButtonsList["BtnFullVersion"].InActive = true;
             ButtonsList["FullVersionText"].gameObject.SetActive(false);
-            AndroidJavaClass Bilon = new AndroidJavaClass("ir.adad.AdadUnityPlugin");
-            Bilon.CallStatic("setDisabled", "true");
+            AndroidJavaClass adadPlugin = new AndroidJavaClass("ir.adad.AdadUnityPlugin");
+            adadPlugin.CallStatic("setDisabled", "true");
         }
 
         if (!StorageData.MainStorageData.FullVersion || MainMainMenu.CheckInternet())

@@ -96,7 +96,7 @@ public class SeasonsMenu : Menu
                         // A gem unlock enables level index 40 and a coin unlock enables index 30,
                         // whichever season i is.
                         StorageData.MainStorageData.LevelsEnable[40] = true;
-                        StorageData.MainStorageData.SaveLevelDate();
+                        StorageData.MainStorageData.SaveLevelData();
                         UpdateMenu();
                     }
                 }
@@ -110,7 +110,7 @@ public class SeasonsMenu : Menu
                         StorageData.MainStorageData.SeasonsEnable[i] = true;
 
                         StorageData.MainStorageData.LevelsEnable[30] = true;
-                        StorageData.MainStorageData.SaveLevelDate();
+                        StorageData.MainStorageData.SaveLevelData();
                         UpdateMenu();
                     }
                 }

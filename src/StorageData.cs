@@ -96,7 +96,7 @@ public class StorageData : MonoBehaviour {
 		PlayerPrefs.Save();
 	}
 	
-	public void SaveLevelDate()
+	public void SaveLevelData()
 	{
 		SaveFlags("SeasonsEnable", SeasonsEnable);
 		SaveFlags("LevelsEnable", LevelsEnable);
@@ -136,7 +136,7 @@ public class StorageData : MonoBehaviour {
 			if(packs[i].PriceInGem==0 && packs[i].PriceInCoin==0 && TotalStarCount>=packs[i].StarsToUnlock)
 				SeasonsEnable[i] = LevelsEnable[i*10] = true;
 		
-		SaveLevelDate();
+		SaveLevelData();
 		SaveGameData();
 	}
 }

@@ -15,7 +15,7 @@ public class TargetObject : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		GameControl.MainGameControl.Targetes.Add(this);
+		GameControl.MainGameControl.Targets.Add(this);
 	}
 	
 	public void Hit(Vector3 point)

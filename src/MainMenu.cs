@@ -57,7 +57,7 @@ public class MainMenu : Menu
                 if (StorageData.MainStorageData.VideoCountSeen >= 7)
                 {
                     ButtonsList["BtnAdplay"].InActive = true;
-                                        StorageData.MainStorageData.LastDayVideoSeen = System.DateTime.Now.DayOfYear;
+                    StorageData.MainStorageData.LastDayVideoSeen = System.DateTime.Now.DayOfYear;
                     StorageData.MainStorageData.SaveGameData();
                     TimeCalculation();
                 }
@@ -183,7 +183,7 @@ public class MainMenu : Menu
                 if (StorageData.MainStorageData.VideoCountSeen >= 7)
                 {
                     ButtonsList["BtnAdplay"].InActive = true;
-                                        StorageData.MainStorageData.LastDayVideoSeen = System.DateTime.Now.DayOfYear;
+                    StorageData.MainStorageData.LastDayVideoSeen = System.DateTime.Now.DayOfYear;
                     StorageData.MainStorageData.SaveGameData();
                     TimeCalculation();
                 }

@@ -39,7 +39,7 @@ public class ProductMenu : Menu
                 if (StorageData.MainStorageData.VideoCountSeen >= 7)
                 {
                     ButtonsList["BtnAdplay"].InActive = true;
-                                        StorageData.MainStorageData.LastDayVideoSeen = System.DateTime.Now.DayOfYear;
+                    StorageData.MainStorageData.LastDayVideoSeen = System.DateTime.Now.DayOfYear;
                     StorageData.MainStorageData.SaveGameData();
                     TimeCalculation();
                 }
@@ -105,7 +105,7 @@ public class ProductMenu : Menu
                 if (StorageData.MainStorageData.VideoCountSeen >= 7)
                 {
                     ButtonsList["BtnAdplay"].InActive = true;
-                                        StorageData.MainStorageData.LastDayVideoSeen = System.DateTime.Now.DayOfYear;
+                    StorageData.MainStorageData.LastDayVideoSeen = System.DateTime.Now.DayOfYear;
                     StorageData.MainStorageData.SaveGameData();
                     TimeCalculation();
                 }
